@@ -17,7 +17,7 @@ namespace OpsMgr.Tools.SecureReference
     /// <summary>
     /// Common helper functions for OpsMgr.
     /// </summary>
-    internal class SecureReferenceCommon
+    internal partial class SecureReferenceCommon
     {
         /// <summary>
         /// Longer names are cut to this many characters before they go into a list view; the limit

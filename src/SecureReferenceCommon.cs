@@ -5,11 +5,7 @@ using System.Security.Permissions;
 using Microsoft.EnterpriseManagement;
 using Microsoft.EnterpriseManagement.Common;
 using Microsoft.EnterpriseManagement.Configuration;
-using Microsoft.EnterpriseManagement.Subscriptions;
 using Microsoft.EnterpriseManagement.Monitoring;
-using Microsoft.EnterpriseManagement.Runtime;
-using Microsoft.EnterpriseManagement.Security;
-using Microsoft.EnterpriseManagement.Administration;
 
 namespace OpsMgr.Tools.SecureReference
 {
