@@ -912,6 +912,10 @@ namespace OpsMgr.Tools.SecureReference
                         // Add to profile list
                         this.PopulateListProfiles(selectedNode.Tag);
 
+                        // The distribute commands take the account from the account list, so it
+                        // must hold this alert's account
+                        this.PopulateListAccounts(selectedNode.Tag);
+
                         // Update buttons for distribution
                         Guid notGuid = selectedNode.Tag.GetAlertRuleId();
                         // The rule id carries a status. NotFound shows the distribute and
@@ -1349,8 +1353,8 @@ namespace OpsMgr.Tools.SecureReference
         private void PopulateListAccounts(SecureReferenceMonitoringAlert alert)
         {
             IList<MonitoringSecureData> monitoringSecureDataList = alert.GetAccounts();
-            // A null account list hides the label and the list, leaving the profile fields
-            // visible.
+            // A null account list hides the label and empties and hides the list, leaving the
+            // profile fields visible.
             if (monitoringSecureDataList != null)
             {
                 this.labelViewAccounts.Visible = true;
@@ -1364,6 +1368,7 @@ namespace OpsMgr.Tools.SecureReference
             {
                 this.labelViewAccounts.Visible = false;
                 this.listViewAccounts.Visible = false;
+                this.listViewAccounts.Items.Clear();
             }
         }
 
@@ -2110,6 +2115,7 @@ namespace OpsMgr.Tools.SecureReference
             this.buttonDistributeAll.Text = "Distribute to &all agents (Less Secure)";
             this.buttonDistributeAll.UseCompatibleTextRendering = true;
             this.buttonDistributeAll.UseVisualStyleBackColor = true;
+            this.buttonDistributeAll.Click += new System.EventHandler(this.buttonDistributeAll_Click);
             // 
             // buttonDistributeComp
             // 
@@ -2123,6 +2129,7 @@ namespace OpsMgr.Tools.SecureReference
             this.buttonDistributeComp.Text = "Distribute to a&gent (More Secure)";
             this.buttonDistributeComp.UseCompatibleTextRendering = true;
             this.buttonDistributeComp.UseVisualStyleBackColor = true;
+            this.buttonDistributeComp.Click += new System.EventHandler(this.buttonDistributeComp_Click);
             // 
             // listViewProfiles
             // 
@@ -2391,6 +2398,7 @@ namespace OpsMgr.Tools.SecureReference
             this.buttonAlertOwnerChange.Text = "&Change";
             this.buttonAlertOwnerChange.UseCompatibleTextRendering = true;
             this.buttonAlertOwnerChange.UseVisualStyleBackColor = true;
+            this.buttonAlertOwnerChange.Click += new System.EventHandler(this.changeOwnerButton_Click);
             // 
             // labelAlertOwnerHeader
             // 
