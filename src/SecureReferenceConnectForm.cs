@@ -278,12 +278,13 @@ namespace OpsMgr.Tools.SecureReference
             // that parsed domain wins in ConnectWorker.
             textBoxDomain.Enabled = enable && (ParseCredentials(textBoxUser.Text.Trim(), out user, out domain) ? false : true);
 
-            if (!textBoxServerName.Text.Equals(string.Empty))
+            if (!textBoxServerName.Text.Equals(string.Empty) && (ActiveControl == null || ActiveControl == buttonCancel))
             {
                 //
-                //  If the user changes the server name, CancelButton will be lost focus
-                //  If [enter] key is pressed, the default process will be handled by CancelButton...
-                //  To avoid this issue, let ConnectButton get focus
+                //  If CancelButton has the focus, or gets it first as nothing has it yet, [enter] is
+                //  handled by CancelButton...
+                //  To avoid this issue, let ConnectButton get focus; elsewhere the focus stays,
+                //  and [enter] goes to the AcceptButton (ConnectButton)
                 //
                 buttonConnect.Select();
             }
