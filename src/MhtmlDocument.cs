@@ -239,9 +239,9 @@ namespace OpsMgr.Tools.SecureReference
 
                         if (!success)
                         {
-                            // If the old file could not be removed, nothing is written and the old
-                            // file stays.
-                            return;
+                            // If the old file could not be removed, nothing is written, the old
+                            // file stays and the caller is told.
+                            throw new IOException("The file " + filename + " could not be replaced.");
                         }
                     }
                     else
@@ -256,17 +256,10 @@ namespace OpsMgr.Tools.SecureReference
                 StreamWriter writer = null;
                 try
                 {
-                    // Write failures are swallowed, so a failed save leaves no file or a partial
-                    // one and no error reaches the caller.
+                    // Write failures reach the caller; the streams are still closed.
                     fs = new FileStream(filename, FileMode.Create, FileAccess.ReadWrite);
                     writer = new StreamWriter(fs);
                     writer.Write(ToString());
-                }
-                catch (IOException)
-                {
-                }
-                catch (UnauthorizedAccessException)
-                {
                 }
                 finally
                 {
@@ -299,7 +292,14 @@ namespace OpsMgr.Tools.SecureReference
                 );
             sb.AppendLine();
 
-            // Each added part is written in insertion order, each preceded by a boundary line.
+            // The main document is written first, as the root part that readers display.
+            sb.Append("--");
+            sb.Append(HttpUtility.HtmlEncode(boundary));
+            sb.AppendLine();
+            sb.Append(document.ToString());
+            sb.AppendLine();
+
+            // Each added part follows in insertion order, each preceded by a boundary line.
             foreach (MhtmlPart part in parts)
             {
                 sb.Append("--");
@@ -309,13 +309,6 @@ namespace OpsMgr.Tools.SecureReference
                 sb.AppendLine();
                 sb.AppendLine();
             }
-
-            // The main document is written after all parts as the last body part.
-            sb.Append("--");
-            sb.Append(HttpUtility.HtmlEncode(boundary));
-            sb.AppendLine();
-            sb.Append(document.ToString());
-            sb.AppendLine();
 
             sb.Append("--");
             sb.Append(HttpUtility.HtmlEncode(boundary));

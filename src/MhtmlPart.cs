@@ -35,7 +35,8 @@ namespace OpsMgr.Tools.SecureReference
         
         /// <summary>
         /// Turns HTML text into UTF-8 bytes and then base64, so the part's declared encoding always
-        /// matches its body. Three bytes become four characters, so 300 bytes give 400 characters.
+        /// matches its body. Three bytes become four characters, so 300 bytes give 400 characters,
+        /// on six lines.
         /// </summary>
         public MhtmlPart(string loc, string con)
         {
@@ -44,7 +45,8 @@ namespace OpsMgr.Tools.SecureReference
             location = loc;
             UTF8Encoding encoder = new UTF8Encoding();
             byte[] b = encoder.GetBytes(con);
-            content = System.Convert.ToBase64String(b);
+            // A new line every 76 characters (MHTML requirement)
+            content = System.Convert.ToBase64String(b, Base64FormattingOptions.InsertLineBreaks);
         }
         
         public MhtmlPart(string loc, System.Drawing.Image image)

@@ -408,6 +408,14 @@ namespace OpsMgr.Tools.SecureReference
                 else if (servicesForDistribution.Result ==
                     ApprovedHealthServicesResults.DistributeToCertainList)
                 {
+                    // What an account shown before (all, strict or already distributed) hid,
+                    // disabled or recorded is reset for this one.
+                    this.buttonDistribute.Visible = true;
+                    this.buttonDistribute.Enabled = true;
+                    this.radioButtonAll.Enabled = true;
+                    this.radioButtonSelect.Enabled = true;
+                    this.alreadyDistributedAll = false;
+                    this.alreadyDistributed = false;
                     this.listViewComputer.Items.Clear();
                     List<ListViewItem> items = new List<ListViewItem>();
                     foreach (PartialMonitoringObject pmo in servicesForDistribution.HealthServices)

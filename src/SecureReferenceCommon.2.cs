@@ -26,6 +26,11 @@ namespace OpsMgr.Tools.SecureReference
         private const int MaxListViewDisplay = 750;
 
         /// <summary>
+        /// The stylesheet for an empty or unknown data item type: it copies the input to the result.
+        /// </summary>
+        private const string CopyTransformation = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"@*|node()\"><xsl:copy><xsl:apply-templates select=\"@*|node()\" /></xsl:copy></xsl:template></xsl:stylesheet>";
+
+        /// <summary>
         /// Shows the exception dialog with the given message.
         /// </summary>
         public static void ShowException(IWin32Window owner, string message, Exception e)
@@ -109,6 +114,15 @@ namespace OpsMgr.Tools.SecureReference
                     }
 
                     method(owner, null);
+                }
+                else if (mg != null)
+                {
+                    // The group reconnected on its own, so the method gets its second chance now.
+                    method(owner, null);
+                }
+                else
+                {
+                    throw;
                 }
             }
 
@@ -354,8 +368,7 @@ namespace OpsMgr.Tools.SecureReference
                     dataItemType = node.Value;
                 }
 
-                // An empty type means the stylesheet text is empty, and loading it is expected to
-                // fail in GetTransformForDatatype.
+                // An empty type gets the copying stylesheet in GetTransformForDatatype.
                 data = TransformDatatypeImpl(mg, dataItemType, xmlDataType);
             }
 
@@ -399,10 +412,10 @@ namespace OpsMgr.Tools.SecureReference
             }
             catch (XsltException exception)
             {
-                // Only XSLT runtime errors are turned into a document that shows the error text.
-                // The exception text is not escaped, so a '<' in it can make this XPathDocument
-                // throw. Load and lookup errors propagate to the caller.
-                data = new XPathDocument(new StringReader(string.Format(CultureInfo.InvariantCulture, "<P>{0}</P>", exception.ToString())));
+                // Only XSLT runtime errors are turned into a document that shows the error text,
+                // escaped so that a '<' in it stays text. Load and lookup errors propagate to the
+                // caller.
+                data = new XPathDocument(new StringReader(string.Format(CultureInfo.InvariantCulture, "<P>{0}</P>", System.Security.SecurityElement.Escape(exception.ToString()))));
             }
             finally
             {
@@ -426,10 +439,10 @@ namespace OpsMgr.Tools.SecureReference
         /// <param name="mg">The Management group.</param>
         /// <param name="dataItemType">The data item type, e.g. System.Discovery.Data. If null or empty
         /// then xmlDataType will just be copied to the result.</param>
-        /// <returns>Transform if found, otherwise empty transformation</returns>
+        /// <returns>Transform if found, otherwise the transformation that copies the input</returns>
         private static XslCompiledTransform GetTransformForDatatype(ManagementGroup mg, string dataItemType)
         {
-            string xsltTransformation = string.Empty;
+            string xsltTransformation = CopyTransformation;
             XmlReader xmlReader = null;
 
             try
@@ -437,13 +450,14 @@ namespace OpsMgr.Tools.SecureReference
                 if (!string.IsNullOrEmpty(dataItemType))
                 {
                     ReadOnlyCollection<MonitoringDataType> monitoringDataTypes = mg.GetMonitoringDataTypes(dataItemType);
-                    // Takes the first match and throws if the type name matches nothing.
-                    xsltTransformation = monitoringDataTypes[0].GetTransform();
+                    // Takes the first match; a type name that matches nothing keeps the copy.
+                    if (monitoringDataTypes.Count != 0)
+                    {
+                        xsltTransformation = monitoringDataTypes[0].GetTransform();
+                    }
                 }
 
                 XslCompiledTransform substitutions = new XslCompiledTransform();
-                // An empty string is not a well-formed stylesheet, so Load throws for an empty or
-                // missing data item type.
                 xmlReader = System.Xml.XmlReader.Create(new StringReader(xsltTransformation));
 
                 substitutions.Load(xmlReader);

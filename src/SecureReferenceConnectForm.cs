@@ -238,9 +238,8 @@ namespace OpsMgr.Tools.SecureReference
 
                 SecureString pwd = new SecureString();
 
-                // The password is trimmed, so any leading or trailing spaces in a password are
-                // dropped before it is sent.
-                foreach (char ch in textBoxPassword.Text.Trim().ToCharArray())
+                // The password is sent as typed, leading and trailing spaces included.
+                foreach (char ch in textBoxPassword.Text.ToCharArray())
                 {
                     pwd.AppendChar(ch);
                 }

@@ -422,6 +422,11 @@ namespace OpsMgr.Tools.SecureReference
                         }
                         StartWorkThreadInner(o);
                     }
+                    else if (this.mg != null)
+                    {
+                        // The group reconnected on its own, so the work gets its second chance now.
+                        StartWorkThreadInner(o);
+                    }
                 }
             }
             finally
@@ -520,12 +525,14 @@ namespace OpsMgr.Tools.SecureReference
                     {
                         forwardReturn = true;
                         forwardResults = dialogResult;
+                        connectDlg.Dispose();
                         return;
                     }
                 }
 
                 // Connect result handling
                 this.mg = connectDlg.ManagementGroup;
+                connectDlg.Dispose();
             }, this, this.mg);
             // The local-host shortcut applies only to the first connect. Later connects show the
             // dialog.
@@ -594,9 +601,11 @@ namespace OpsMgr.Tools.SecureReference
                 return;
             }
 
+            // A pending disconnect closes the form once it is done, so this close waits for it.
             if (this.stopBackgroundWork != null)
             {
                 this.closeFormForce = true;
+                e.Cancel = true;
                 return;
             }
 
@@ -704,12 +713,12 @@ namespace OpsMgr.Tools.SecureReference
                 formAccounts.StartPosition = FormStartPosition.CenterParent;
                 DialogResult dialogResult = formAccounts.ShowDialog(this);
 
-                // On a non-OK result the dialog is returned without Dispose. Dispose runs only on
-                // the OK path.
+                // The dialog is disposed on every result.
                 if (dialogResult != DialogResult.OK)
                 {
                     forwardReturn = true;
                     forwardResults = dialogResult;
+                    formAccounts.Dispose();
                     return;
                 }
 

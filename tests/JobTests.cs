@@ -5,6 +5,7 @@ namespace OpsMgr.Tools.SecureReference.Tests
     using System.IO;
     using System.Linq;
     using System.Text;
+    using System.Windows.Forms;
     using Microsoft.EnterpriseManagement;
     using Microsoft.EnterpriseManagement.Common;
     using Microsoft.EnterpriseManagement.Monitoring;
@@ -118,6 +119,17 @@ namespace OpsMgr.Tools.SecureReference.Tests
             MonitoringAlert reread = TestGroup.Alert(mg, "NF1").GetAlert();
             Assert.Equal("TEST\\owner", reread.Owner);
             Assert.Equal(Resources.UpdateOwner, reread.GetMonitoringAlertHistory().Single().Comments);
+
+            // The Change button on the alert's properties tab
+            using (SecureReferenceHelper form = TestGroup.ShowHelper())
+            {
+                TestGroup.Find<ListView>(form, "listViewAlerts").Items.Cast<ListViewItem>().Single(i => i.Text.StartsWith("NF2")).Selected = true;
+                TestGroup.Find<TabControl>(form, "tabControlDetails").SelectedTab = TestGroup.Find<TabPage>(form, "tabPageAlertProperties");
+                TestGroup.Find<TextBox>(form, "textBoxAlertOwner").Text = "TEST\\form";
+                TestGroup.Find<Button>(form, "buttonAlertOwnerChange").PerformClick();
+            }
+            ManagementGroup local = ManagementGroup.Connect(new ManagementGroupConnectionSettings("localhost"));
+            Assert.Equal("TEST\\form", local.GetMonitoringAlerts(new MonitoringAlertCriteria("Name = 'NF2'")).Single().Owner);
         }
 
         [Fact]
@@ -138,6 +150,49 @@ namespace OpsMgr.Tools.SecureReference.Tests
 
             Assert.True(alert.Distribute(account, SecureReferenceMonitoringAlert.DistributionType.All, null));
             Assert.Equal(ApprovedHealthServicesResults.DistributeToAll, mg.GetApprovedHealthServicesForDistribution<PartialMonitoringObject>(account).Result);
+
+            // The button on the Resolution tab distributes the selected alert's account to its
+            // computer and closes the alert.
+            using (SecureReferenceHelper form = TestGroup.ShowHelper())
+            {
+                ManagementGroup local = ManagementGroup.Connect(new ManagementGroupConnectionSettings("localhost"));
+                account = TestGroup.Alert(local, "NF1").GetAccounts().Single();
+                ListView alerts = TestGroup.Find<ListView>(form, "listViewAlerts");
+                alerts.Items.Cast<ListViewItem>().Single(i => i.Text.StartsWith("NF1")).Selected = true;
+                TestGroup.Find<Button>(form, "buttonDistributeComp").PerformClick();
+                TestGroup.WaitFor(() => !alerts.Items.Cast<ListViewItem>().Any(i => i.Text.StartsWith("NF1")));
+                Assert.Contains(alerts.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("NF2"));
+                Assert.Equal(255, local.GetMonitoringAlerts(new MonitoringAlertCriteria("Name = 'NF1'")).Single().ResolutionState);
+                Assert.Equal(new[] { "a.test", "b.test" }, local.GetApprovedHealthServicesForDistribution<PartialMonitoringObject>(account).HealthServices.Select(h => h.DisplayName));
+            }
+        }
+
+        [Fact]
+        public void InvestigateShowsTheAccountAndItsDistribution()
+        {
+            ManagementGroup mg = TestGroup.Connect();
+            SecureReferenceMonitoringAlert alert = TestGroup.Alert(mg, "NF1");
+            MonitoringSecureData account = alert.GetAccounts().Single();
+            IApprovedHealthServicesForDistribution<PartialMonitoringObject> certain = mg.GetApprovedHealthServicesForDistribution<PartialMonitoringObject>(account);
+            alert.Distribute(account, SecureReferenceMonitoringAlert.DistributionType.All, null);
+
+            using (SecureReferenceAccountsForm form = new SecureReferenceAccountsForm(alert))
+            {
+                form.Show();
+                ListView accounts = TestGroup.Find<ListView>(form, "listViewAccounts");
+                TestGroup.WaitFor(() => accounts.Items.Count > 0);
+                Button distribute = TestGroup.Find<Button>(form, "buttonDistribute");
+                Assert.Equal("TEST\\one", accounts.Items.Cast<ListViewItem>().Single().SubItems[1].Text);
+                // Already distributed to all: nothing to distribute
+                Assert.False(distribute.Visible);
+
+                // Back on a list of computers, which the alerting one is not on: choosing More
+                // secure offers the distribution again.
+                mg.SetApprovedHealthServicesForDistribution(account, new ApprovedHealthServicesForDistribution<PartialMonitoringObject> { Result = certain.Result, HealthServices = certain.HealthServices });
+                TestGroup.Find<RadioButton>(form, "radioButtonSelect").PerformClick();
+                Assert.True(distribute.Visible && distribute.Enabled);
+                Assert.Equal(new[] { "a.test" }, TestGroup.Find<ListView>(form, "listViewComputer").Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
         }
 
         [Fact]
@@ -147,12 +202,14 @@ namespace OpsMgr.Tools.SecureReference.Tests
             SecureReferenceMonitoringAlert alert = TestGroup.Alert(mg, "NF1");
 
             string path = alert.GetUrl(mg);
+            string copied = TestGroup.Alert(mg, "NF2").GetUrl(mg);
             try
             {
                 string archive = File.ReadAllText(path);
-                string body = archive.Substring(archive.IndexOf("\r\n\r\n", archive.IndexOf("Content-Location: http://localhost/alertproperties.htm")) + 4);
-                string html = Encoding.UTF8.GetString(Convert.FromBase64String(body.Substring(0, body.IndexOf(Environment.NewLine))));
-                Assert.Equal("<html><body><p>Title Text|Rule Display|b.test|Computer Class|Principal|Monitor Display</p></body></html>", html);
+                Assert.Equal("<html><body><p>Title Text|Rule Display|b.test|Computer Class|Principal|Monitor Display</p></body></html>", Html(archive));
+
+                // A data item that names no type is copied through.
+                Assert.Matches(@"^<html><body><DataItem>\s*<Params>\s*<Param>1</Param>.*<Param>c.test</Param>", Html(File.ReadAllText(copied)).Replace("\n", string.Empty));
 
                 // A deleted archive is written again at the same path.
                 File.Delete(path);
@@ -162,6 +219,13 @@ namespace OpsMgr.Tools.SecureReference.Tests
             finally
             {
                 File.Delete(path);
+                File.Delete(copied);
+            }
+
+            string Html(string archive)
+            {
+                string body = archive.Substring(archive.IndexOf("\r\n\r\n", archive.IndexOf("Content-Location: http://localhost/alertproperties.htm")) + 4);
+                return Encoding.UTF8.GetString(Convert.FromBase64String(body.Substring(0, body.IndexOf("--"))));
             }
         }
 

@@ -48,11 +48,14 @@ namespace OpsMgr.Tools.SecureReference.Tests
                 SecureReferenceCommon.ExceptionWrapperSdkRetry((o, e) => { other++; throw new InvalidOperationException(); }, null, null));
             Assert.Equal(1, other);
 
-            // A disconnect while the group is still connected is not retried.
+            // A disconnect while the group is connected again is retried once; with no group it
+            // reaches the caller.
             ManagementGroup mg = TestGroup.Connect();
             int disconnected = 0;
-            SecureReferenceCommon.ExceptionWrapperSdkRetry((o, e) => { disconnected++; throw new ServerDisconnectedException("gone"); }, null, mg);
-            Assert.Equal(1, disconnected);
+            SecureReferenceCommon.ExceptionWrapperSdkRetry((o, e) => { if (++disconnected == 1) { throw new ServerDisconnectedException("gone"); } }, null, mg);
+            Assert.Equal(2, disconnected);
+            Assert.Throws<ServerDisconnectedException>(() =>
+                SecureReferenceCommon.ExceptionWrapperSdkRetry((o, e) => { throw new ServerDisconnectedException("gone"); }, null, null));
         }
 
         [Fact]
@@ -64,7 +67,7 @@ namespace OpsMgr.Tools.SecureReference.Tests
         }
 
         [Fact]
-        public void MhtmlPutsThePartsBeforeTheDocumentBetweenBoundaries()
+        public void MhtmlPutsTheDocumentBeforeThePartsBetweenBoundaries()
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mht");
             MhtmlDocument doc = new MhtmlDocument(path, "sender", "subject", "B", new DateTime(2026, 1, 2));
@@ -77,11 +80,12 @@ namespace OpsMgr.Tools.SecureReference.Tests
             Assert.StartsWith("From: <sender>\r\nSubject: subject\r\n", text);
             Assert.Contains("boundary=\"==_NextPart_B\"", text);
             string newLine = Environment.NewLine;
-            Assert.Contains("--==_NextPart_B" + newLine + "Content-Type: text/plain\r\nContent-Transfer-Encoding: 8bit\r\nContent-Location: first\r\n\r\none" + newLine, text);
-            Assert.True(text.IndexOf("Content-Location: first") < text.IndexOf("Content-Location: main.htm"));
-            Assert.EndsWith(
-                "Content-Transfer-Encoding: base64\r\nContent-Location: main.htm\r\n\r\n" + Convert.ToBase64String(Encoding.UTF8.GetBytes("<p>\u00e9</p>")) + newLine + "--==_NextPart_B--",
+            // The document is the first part, the root that readers display.
+            Assert.Contains(
+                "--==_NextPart_B" + newLine + "Content-Type: text/html; encoding=utf-8; charset=UTF-8\r\nContent-Transfer-Encoding: base64\r\nContent-Location: main.htm\r\n\r\n" + Convert.ToBase64String(Encoding.UTF8.GetBytes("<p>\u00e9</p>")) + newLine + "--==_NextPart_B" + newLine,
                 text);
+            Assert.True(text.IndexOf("Content-Location: main.htm") < text.IndexOf("Content-Location: first"));
+            Assert.EndsWith("Content-Type: text/plain\r\nContent-Transfer-Encoding: 8bit\r\nContent-Location: first\r\n\r\none" + newLine + newLine + "--==_NextPart_B--", text);
 
             doc.Save();
             Assert.Equal(text, File.ReadAllText(path));
