@@ -102,22 +102,21 @@ namespace OpsMgr.Tools.SecureReference
                 // (for example WS2008 patches with Reboot=Server), so the SDK can auto
                 // reconnect, but sometimes it fails. We will give it one more chance to
                 // for a second release to do the job.
-                if (mg != null && !mg.IsConnected)
+                // A group that reconnected on its own gets its second chance at once.
+                if (mg != null)
                 {
-                    mg.Reconnect();
-                    // Reconnect can return without error and still leave the group disconnected;
-                    // rethrowing keeps the original disconnect exception rather than running
-                    // method against a dead connection.
                     if (!mg.IsConnected)
                     {
-                        throw;
+                        mg.Reconnect();
+                        // Reconnect can return without error and still leave the group
+                        // disconnected; rethrowing keeps the original disconnect exception rather
+                        // than running method against a dead connection.
+                        if (!mg.IsConnected)
+                        {
+                            throw;
+                        }
                     }
 
-                    method(owner, null);
-                }
-                else if (mg != null)
-                {
-                    // The group reconnected on its own, so the method gets its second chance now.
                     method(owner, null);
                 }
                 else

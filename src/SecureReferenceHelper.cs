@@ -413,18 +413,17 @@ namespace OpsMgr.Tools.SecureReference
                 }
                 catch (Microsoft.EnterpriseManagement.Common.ServerDisconnectedException)
                 {
-                    if (this.mg != null && !this.mg.IsConnected)
+                    // A group that reconnected on its own gets its second chance at once.
+                    if (this.mg != null)
                     {
-                        this.mg.Reconnect();
                         if (!this.mg.IsConnected)
                         {
-                            throw;
+                            this.mg.Reconnect();
+                            if (!this.mg.IsConnected)
+                            {
+                                throw;
+                            }
                         }
-                        StartWorkThreadInner(o);
-                    }
-                    else if (this.mg != null)
-                    {
-                        // The group reconnected on its own, so the work gets its second chance now.
                         StartWorkThreadInner(o);
                     }
                 }
@@ -712,17 +711,15 @@ namespace OpsMgr.Tools.SecureReference
                 SecureReferenceAccountsForm formAccounts = new SecureReferenceAccountsForm(nodeSelected.Tag);
                 formAccounts.StartPosition = FormStartPosition.CenterParent;
                 DialogResult dialogResult = formAccounts.ShowDialog(this);
-
                 // The dialog is disposed on every result.
+                formAccounts.Dispose();
+
                 if (dialogResult != DialogResult.OK)
                 {
                     forwardReturn = true;
                     forwardResults = dialogResult;
-                    formAccounts.Dispose();
                     return;
                 }
-
-                formAccounts.Dispose();
             }, this, this.mg);
 
             if (forwardReturn)
