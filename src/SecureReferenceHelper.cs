@@ -508,30 +508,30 @@ namespace OpsMgr.Tools.SecureReference
 
             SecureReferenceCommon.ExceptionWraper(delegate
             {
-                SecureReferenceConnectForm connectDlg = new SecureReferenceConnectForm(this.useLocalHost);
-                connectDlg.StartPosition = FormStartPosition.CenterParent;
-
-                if (this.useLocalHost)
+                using (SecureReferenceConnectForm connectDlg = new SecureReferenceConnectForm(this.useLocalHost))
                 {
-                    this.Cursor = Cursors.WaitCursor;
-                    connectDlg.ConnectWorker();
-                }
-                else
-                {
-                    DialogResult dialogResult = connectDlg.ShowDialog(this);
+                    connectDlg.StartPosition = FormStartPosition.CenterParent;
 
-                    if (dialogResult != DialogResult.OK)
+                    if (this.useLocalHost)
                     {
-                        forwardReturn = true;
-                        forwardResults = dialogResult;
-                        connectDlg.Dispose();
-                        return;
+                        this.Cursor = Cursors.WaitCursor;
+                        connectDlg.ConnectWorker();
                     }
-                }
+                    else
+                    {
+                        DialogResult dialogResult = connectDlg.ShowDialog(this);
 
-                // Connect result handling
-                this.mg = connectDlg.ManagementGroup;
-                connectDlg.Dispose();
+                        if (dialogResult != DialogResult.OK)
+                        {
+                            forwardReturn = true;
+                            forwardResults = dialogResult;
+                            return;
+                        }
+                    }
+
+                    // Connect result handling
+                    this.mg = connectDlg.ManagementGroup;
+                }
             }, this, this.mg);
             // The local-host shortcut applies only to the first connect. Later connects show the
             // dialog.
