@@ -225,7 +225,7 @@ namespace OpsMgr.Tools.SecureReference
         /// <summary>
         /// Resolve and distribute to all
         /// </summary>
-        private void toolStripMenuItem1_Click(object sender, System.EventArgs e)
+        private void resolveAllToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             this.DistributeAndClose(true);
         }
@@ -233,7 +233,7 @@ namespace OpsMgr.Tools.SecureReference
         /// <summary>
         /// Resolve and distribute to all
         /// </summary>
-        private void toolStripMenuItem2_Click(object sender, System.EventArgs e)
+        private void resolveAllToolStripContextMenuItem_Click(object sender, System.EventArgs e)
         {
             this.DistributeAndClose(true);
         }
@@ -1115,16 +1115,16 @@ namespace OpsMgr.Tools.SecureReference
                     }
                 }
 
-                this.toolStripMenuItem1.Enabled = bkWorkAndConnected;
+                this.resolveAllToolStripMenuItem.Enabled = bkWorkAndConnected;
                 if (bkWorkAndConnected && selectedNode == null)
                 {
-                    this.toolStripMenuItem1.Enabled = false;
+                    this.resolveAllToolStripMenuItem.Enabled = false;
                 }
                 if (selectedNode != null)
                 {
                     if (bkWorkAndConnected && new Guid(SecureReferenceGlobal.NotDefined) == selectedNode.Tag.GetAlertRuleId())
                     {
-                        this.toolStripMenuItem1.Enabled = false;
+                        this.resolveAllToolStripMenuItem.Enabled = false;
                     }
                 }
 
@@ -1163,16 +1163,16 @@ namespace OpsMgr.Tools.SecureReference
                     }
                 }
                 
-                this.toolStripMenuItem2.Enabled = bkWorkAndConnected;
+                this.resolveAllToolStripContextMenuItem.Enabled = bkWorkAndConnected;
                 if (bkWorkAndConnected && selectedNode == null)
                 {
-                    this.toolStripMenuItem2.Enabled = false;
+                    this.resolveAllToolStripContextMenuItem.Enabled = false;
                 }
                 if (selectedNode != null)
                 {
                     if (bkWorkAndConnected && new Guid(SecureReferenceGlobal.NotDefined) == selectedNode.Tag.GetAlertRuleId())
                     {
-                        this.toolStripMenuItem2.Enabled = false;
+                        this.resolveAllToolStripContextMenuItem.Enabled = false;
                     }
                 }
 
@@ -1575,9 +1575,9 @@ namespace OpsMgr.Tools.SecureReference
         private System.Windows.Forms.ToolStripMenuItem resolveAutoToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
         private System.Windows.Forms.ToolStripMenuItem resolveAutoToolStripContextMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem resolveAllToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+        private System.Windows.Forms.ToolStripMenuItem resolveAllToolStripContextMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
         private System.Windows.Forms.TabControl tabControlDetails;
         private System.Windows.Forms.TabPage tabPageProfile;
@@ -1657,7 +1657,7 @@ namespace OpsMgr.Tools.SecureReference
             this.resolveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.resolveAutoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.resolveAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.investigateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
@@ -1669,7 +1669,7 @@ namespace OpsMgr.Tools.SecureReference
             this.resolveToolStripContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.resolveAutoToolStripContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.resolveAllToolStripContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
             this.investigateToolStripContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tabControlDetails = new System.Windows.Forms.TabControl();
@@ -1899,7 +1899,7 @@ namespace OpsMgr.Tools.SecureReference
             this.resolveToolStripMenuItem,
             this.toolStripSeparator3,
             this.resolveAutoToolStripMenuItem,
-            this.toolStripMenuItem1,
+            this.resolveAllToolStripMenuItem,
             this.toolStripSeparator5,
             this.investigateToolStripMenuItem});
             this.actionToolStripMenuItem.Name = "actionToolStripMenuItem";
@@ -1939,13 +1939,13 @@ namespace OpsMgr.Tools.SecureReference
             this.resolveAutoToolStripMenuItem.ToolTipText = "This action adds managed computer which was raising alert to the distribution list.\r\nAlert is then resolved automatically.";
             this.resolveAutoToolStripMenuItem.Click += new System.EventHandler(this.resolveAutoToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem1
+            // resolveAllToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(344, 22);
-            this.toolStripMenuItem1.Text = "Fix - Distribute to &all computers (Less secure)";
-            this.toolStripMenuItem1.ToolTipText = "This action adds all managed computers to the distribution list.\r\nWARNING - it forces the removal of previous ditribution list.\r\nAlert is then resolved automatically.";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.resolveAllToolStripMenuItem.Name = "resolveAllToolStripMenuItem";
+            this.resolveAllToolStripMenuItem.Size = new System.Drawing.Size(344, 22);
+            this.resolveAllToolStripMenuItem.Text = "Fix - Distribute to &all computers (Less secure)";
+            this.resolveAllToolStripMenuItem.ToolTipText = "This action adds all managed computers to the distribution list.\r\nWARNING - it forces the removal of previous ditribution list.\r\nAlert is then resolved automatically.";
+            this.resolveAllToolStripMenuItem.Click += new System.EventHandler(this.resolveAllToolStripMenuItem_Click);
             // 
             // toolStripSeparator5
             // 
@@ -2005,7 +2005,7 @@ namespace OpsMgr.Tools.SecureReference
             this.resolveToolStripContextMenuItem,
             this.toolStripSeparator4,
             this.resolveAutoToolStripContextMenuItem,
-            this.toolStripMenuItem2,
+            this.resolveAllToolStripContextMenuItem,
             this.toolStripSeparator6,
             this.investigateToolStripContextMenuItem});
             this.contextMenuListView.Name = "contextMenuListView";
@@ -2044,13 +2044,13 @@ namespace OpsMgr.Tools.SecureReference
             this.resolveAutoToolStripContextMenuItem.ToolTipText = "This action adds managed computer which was raising alert to the distribution list.\r\nAlert is then resolved automatically.";
             this.resolveAutoToolStripContextMenuItem.Click += new System.EventHandler(this.resolveAutoToolStripContextMenuItem_Click);
             // 
-            // toolStripMenuItem2
+            // resolveAllToolStripContextMenuItem
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(341, 22);
-            this.toolStripMenuItem2.Text = "Fix - Distribute to &all computers  (Less secure)";
-            this.toolStripMenuItem2.ToolTipText = "This action adds all managed computers to the distribution list.\r\nWARNING - it forces the removal of previous ditribution list.\r\nAlert is then resolved automatically.";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.resolveAllToolStripContextMenuItem.Name = "resolveAllToolStripContextMenuItem";
+            this.resolveAllToolStripContextMenuItem.Size = new System.Drawing.Size(341, 22);
+            this.resolveAllToolStripContextMenuItem.Text = "Fix - Distribute to &all computers  (Less secure)";
+            this.resolveAllToolStripContextMenuItem.ToolTipText = "This action adds all managed computers to the distribution list.\r\nWARNING - it forces the removal of previous ditribution list.\r\nAlert is then resolved automatically.";
+            this.resolveAllToolStripContextMenuItem.Click += new System.EventHandler(this.resolveAllToolStripContextMenuItem_Click);
             // 
             // toolStripSeparator6
             // 
