@@ -439,7 +439,6 @@ namespace OpsMgr.Tools.SecureReference
         /// </summary>
         private void StartWorkThreadInner(object o)
         {
-            MethodInvoker del = null;
             EventHandler method = o as EventHandler;
             if (method != null)
             {
@@ -447,13 +446,10 @@ namespace OpsMgr.Tools.SecureReference
                 this.workerDoneEvent.Reset();
 
                 // Start executing delegate
-                if (del == null)
+                MethodInvoker del = delegate()
                 {
-                    del = delegate()
-                    {
-                        method(this, null);
-                    };
-                }
+                    method(this, null);
+                };
 
                 // Invoke runs the delegate on the UI thread and blocks this thread until it
                 // returns. The work itself and its control updates therefore run on the UI thread,
@@ -640,29 +636,23 @@ namespace OpsMgr.Tools.SecureReference
         /// </summary>
         private void StopWorkThread(object o)
         {
-            MethodInvoker del = null;
+            // Blocks this background thread until any running refresh has finished. The
+            // disconnect or close delegate then never overlaps a refresh.
+            workerDoneEvent.WaitOne();
+
+            EventHandler method = o as EventHandler;
+            if (method != null)
             {
-                // Blocks this background thread until any running refresh has finished. The
-                // disconnect or close delegate then never overlaps a refresh.
-                workerDoneEvent.WaitOne();
-
-                EventHandler method = o as EventHandler;
-                if (method != null)
+                MethodInvoker del = delegate()
                 {
-                    if (del == null)
-                    {
-                        del = delegate()
-                        {
-                            method(this, null);
-                            // Signals again after the stop delegate. This is needed because
-                            // WaitOne on an AutoResetEvent consumed the signal, and a later stop
-                            // or close would otherwise block.
-                            workerDoneEvent.Set();
-                        };
-                    }
+                    method(this, null);
+                    // Signals again after the stop delegate. This is needed because
+                    // WaitOne on an AutoResetEvent consumed the signal, and a later stop
+                    // or close would otherwise block.
+                    workerDoneEvent.Set();
+                };
 
-                    this.Invoke(del);
-                }
+                this.Invoke(del);
             }
         }
 
