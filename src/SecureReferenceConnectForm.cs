@@ -275,7 +275,7 @@ namespace OpsMgr.Tools.SecureReference
             string user, domain;
             // The Domain box is disabled whenever the user name already contains a domain, because
             // that parsed domain wins in ConnectWorker.
-            textBoxDomain.Enabled = enable && (ParseCredentials(textBoxUser.Text.Trim(), out user, out domain) ? false : true);
+            textBoxDomain.Enabled = enable && !ParseCredentials(textBoxUser.Text.Trim(), out user, out domain);
 
             if (!textBoxServerName.Text.Equals(string.Empty) && (ActiveControl == null || ActiveControl == buttonCancel))
             {
@@ -326,23 +326,23 @@ namespace OpsMgr.Tools.SecureReference
             // splitter.
             user = null; domain = null;
 
-            string[] pwd = data.Split(FirstCredentialSplitter);
+            string[] parts = data.Split(FirstCredentialSplitter);
 
-            if (2 == pwd.Length)
+            if (2 == parts.Length)
             {
-                user = pwd[0];
-                domain = pwd[1];
+                user = parts[0];
+                domain = parts[1];
 
                 return true;
             }
 
 
-            pwd = data.Split(SecondCredentialSplitter);
+            parts = data.Split(SecondCredentialSplitter);
 
-            if (2 == pwd.Length)
+            if (2 == parts.Length)
             {
-                user = pwd[1];
-                domain = pwd[0];
+                user = parts[1];
+                domain = parts[0];
 
                 return true;
             }
