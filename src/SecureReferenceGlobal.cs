@@ -33,13 +33,13 @@ namespace OpsMgr.Tools.SecureReference
 
         //
         // Get formatted criteria string
-        public static string Format = string.Format(CultureInfo.InvariantCulture,
+        public static string RuleIdCriteria = string.Format(CultureInfo.InvariantCulture,
             "(MonitoringRuleId = '{0}' OR MonitoringRuleId = '{1}')",
             NotFound, NotDefined);
 
         //
         // Criteria string aiming to simplify the code
-        public static string criteriaStr = "IsMonitorAlert = 0 AND AlertParams IS NOT NULL AND ResolutionState = 0 AND " + Format;
+        public static string criteriaStr = "IsMonitorAlert = 0 AND AlertParams IS NOT NULL AND ResolutionState = 0 AND " + RuleIdCriteria;
 
         #endregion
         #region Display names
