@@ -300,8 +300,7 @@ namespace OpsMgr.Tools.SecureReference
                     ManagementPackWriteActionModule waction = tasks[0].WriteAction;
                     if (null != waction)
                     {
-                        bool found = false;
-                        found = this.SearchWriteAction(managementGroup, waction);
+                        bool found = this.SearchWriteAction(managementGroup, waction);
                         if (!rule)
                         {
                             rule = found;
